@@ -70,11 +70,12 @@ public class RulerFormTests
             {
                 Harness.Click(ruler, "showIconItem");
                 Assert.Equal(!showIcon, ruler.ShowInTaskbar);
+                Settings.Default.Reload();
+                Assert.Equal(!showIcon, Settings.Default.ShowIcon);
                 ruler.Location = new Point(123, 45);
                 ruler.Close();
             }
             Settings.Default.Reload();
-            Assert.Equal(!showIcon, Settings.Default.ShowIcon);
             using (var ruler = new RulerForm(0))
                 Assert.Equal(new Point(123, 45), ruler.Location);
         }
