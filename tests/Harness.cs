@@ -54,7 +54,7 @@ static class Harness
         ((Button)form.Controls.Find(name, true)[0]).PerformClick();
     }
 
-    public static void Click(RulerForm ruler, string item)
+    public static void ClickItem(RulerForm ruler, string item)
     {
         ruler.ContextMenuStrip.Items[item].PerformClick();
     }

@@ -12,11 +12,11 @@ public class RulerFormTests
         {
             Assert.True(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(100, 10)));
             Assert.False(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(96, 10)));
-            Harness.Click(ruler, "inchesItem");
+            Harness.ClickItem(ruler, "inchesItem");
             Assert.True(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(96, 10)));
-            Harness.Click(ruler, "picasItem");
+            Harness.ClickItem(ruler, "picasItem");
             Assert.True(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(16, 10)));
-            Harness.Click(ruler, "centimetersItem");
+            Harness.ClickItem(ruler, "centimetersItem");
             var bitmap = Harness.MoveAndPaint(ruler, null);
             // 5 cm at 96 DPI is 188.98 px.
             Assert.True(IsFore(ruler, bitmap.GetPixel(189, 10)) || IsFore(ruler, bitmap.GetPixel(188, 10)));
@@ -68,7 +68,7 @@ public class RulerFormTests
         {
             using (var ruler = Show())
             {
-                Harness.Click(ruler, "showIconItem");
+                Harness.ClickItem(ruler, "showIconItem");
                 Assert.Equal(!showIcon, ruler.ShowInTaskbar);
                 Settings.Default.Reload();
                 Assert.Equal(!showIcon, Settings.Default.ShowIcon);
@@ -111,6 +111,6 @@ public class RulerFormTests
             ((NumericUpDown)form.Controls.Find("value", true)[0]).Value = value;
             ((RadioButton)form.Controls.Find(snap ? "snapGuide" : "justShow", true)[0]).Checked = true;
             Harness.Click(form, button);
-        }, () => Harness.Click(ruler, "newRulerItem"));
+        }, () => Harness.ClickItem(ruler, "newRulerItem"));
     }
 }
