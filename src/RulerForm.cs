@@ -191,12 +191,12 @@ public sealed class RulerForm : Form
         this.DoubleBuffered = true;
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
         this.Name = "RulerForm";
+        this.ResizeRedraw = true;
         this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         this.Text = "Ruler";
         this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
         this.Paint += new System.Windows.Forms.PaintEventHandler(this.OnPaint);
         this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnMouseMove);
-        this.Resize += new System.EventHandler(this.OnResize);
         this.menu.ResumeLayout(false);
         this.ResumeLayout(false);
 
@@ -291,11 +291,6 @@ public sealed class RulerForm : Form
         this._marker = x;
         if (Settings.Default.ShowTooltip)
             this.toolTip.Show((x / GetPixelsPerUnit()).ToString(this._unit == MeasureUnit.Pixels ? "0" : "0.00") + " " + GetUnitLabel(), this, e.X + 12, e.Y + 12);
-        Invalidate();
-    }
-
-    private void OnResize(object sender, EventArgs e)
-    {
         Invalidate();
     }
 
