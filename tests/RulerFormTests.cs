@@ -10,8 +10,9 @@ public class RulerFormTests
     {
         using (var ruler = Show())
         {
-            Assert.True(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(100, 10)));
-            Assert.False(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(96, 10)));
+            var pixels = Harness.MoveAndPaint(ruler, null);
+            Assert.True(IsFore(ruler, pixels.GetPixel(100, 10)));
+            Assert.False(IsFore(ruler, pixels.GetPixel(96, 10)));
             Harness.ClickItem(ruler, "inchesItem");
             Assert.True(IsFore(ruler, Harness.MoveAndPaint(ruler, null).GetPixel(96, 10)));
             Harness.ClickItem(ruler, "picasItem");
