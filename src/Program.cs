@@ -30,7 +30,8 @@ static class Program
     {
         // DPI is read once here from a 1x1 bitmap and cached; GetHorizontalDpi and GetVerticalDpi
         // return 0 if called before this runs.
-        using (var g = Graphics.FromImage(new Bitmap(1, 1)))
+        using (var bitmap = new Bitmap(1, 1))
+        using (var g = Graphics.FromImage(bitmap))
         {
             DpiX = g.DpiX;
             DpiY = g.DpiY;
