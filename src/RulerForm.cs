@@ -271,8 +271,8 @@ public sealed class RulerForm : Form
             }
             foreach (MeasureResult guide in this._guides)
             {
-                using (Pen guidePen = new Pen(guide.GetColor(), guide.GetCopies()))
-                    e.Graphics.DrawLine(guidePen, guide.GetAmount(), 0, guide.GetAmount(), this.ClientSize.Height);
+                using (Pen guidePen = new Pen(guide.GetColor(), guide.GetWidth()))
+                    e.Graphics.DrawLine(guidePen, guide.GetValue(), 0, guide.GetValue(), this.ClientSize.Height);
             }
             if (Settings.Default.ShowMarker && this._marker >= 0)
                 e.Graphics.DrawLine(pen, this._marker, 0, this._marker, this.ClientSize.Height);
@@ -285,8 +285,8 @@ public sealed class RulerForm : Form
         // A Snap guide pulls the marker onto itself within 5 px; a Show guide is only drawn.
         foreach (MeasureResult guide in this._guides)
         {
-            if (guide.GetIsSelected() && Math.Abs(guide.GetAmount() - e.X) <= 5)
-                x = (int)Math.Round(guide.GetAmount());
+            if (guide.GetSnap() && Math.Abs(guide.GetValue() - e.X) <= 5)
+                x = (int)Math.Round(guide.GetValue());
         }
         this._marker = x;
         if (Settings.Default.ShowTooltip)

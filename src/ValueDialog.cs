@@ -3,8 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 /// <summary>
-/// Holds the dialog's answer with the value in pixels. GetCopies returns the line width and
-/// GetIsSelected returns the snap choice.
+/// Holds the dialog's answer with the value in pixels.
 /// </summary>
 public sealed class MeasureResult
 {
@@ -27,16 +26,16 @@ public sealed class MeasureResult
     {
         return this._color;
     }
-    public float GetAmount()
+    public float GetValue()
     {
         return this._value;
     }
 
-    public int GetCopies()
+    public int GetWidth()
     {
         return this._width;
     }
-    public bool GetIsSelected()
+    public bool GetSnap()
     {
         return this._snap;
     }

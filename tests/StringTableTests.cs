@@ -22,7 +22,7 @@ public class StringTableTests
                 Assert.Equal(c.Label, dialog.Controls.Find("unitLabel", true)[0].Text);
                 Assert.Equal(c.Value, ((NumericUpDown)dialog.Controls.Find("value", true)[0]).Value);
                 ((Button)dialog.Controls.Find("ok", true)[0]).PerformClick();
-                Assert.Equal(192f, ((MeasureResult)dialog.Tag).GetAmount(), 3);
+                Assert.Equal(192f, ((MeasureResult)dialog.Tag).GetValue(), 3);
             }
         }
     }
