@@ -320,30 +320,29 @@ public sealed class ValueDialog : Form
 
     private void OnClick(object sender, EventArgs e)
     {
-        decimal temp = 0;
+        decimal pixels = 0;
         switch (_type)
         {
             case MeasureUnit.Pixels:
-                temp = value.Value;
+                pixels = value.Value;
                 break;
             case MeasureUnit.Inches:
                 // This reverses the constructor: 2 in at 96 DPI gives 192 px.
-                temp = value.Value * (decimal)Program.GetHorizontalDpi();
+                pixels = value.Value * (decimal)Program.GetHorizontalDpi();
                 break;
             case MeasureUnit.Centimeters:
-                temp = (value.Value * (decimal)Program.GetHorizontalDpi()) / 2.54M;
+                pixels = (value.Value * (decimal)Program.GetHorizontalDpi()) / 2.54M;
                 break;
             case MeasureUnit.Picas:
-                temp = (value.Value * (decimal)Program.GetHorizontalDpi()) / 6;
+                pixels = (value.Value * (decimal)Program.GetHorizontalDpi()) / 6;
                 break;
         }
-        MeasureResult result =  new MeasureResult(
-            (float)temp,
+        // The caller reads the MeasureResult from Tag once ShowDialog returns OK.
+        Tag = new MeasureResult(
+            (float)pixels,
             colorBox.BackColor,
             (int)lineWidth.Value,
             snapGuide.Checked);
-        // The caller reads the MeasureResult from Tag once ShowDialog returns OK.
-        Tag = result;
         DialogResult = DialogResult.OK;
         Close();
     }
