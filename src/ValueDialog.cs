@@ -131,7 +131,7 @@ public sealed class ValueDialog : Form
         this.ok.TabIndex = 0;
         this.ok.Text = "OK";
         this.ok.UseVisualStyleBackColor = true;
-        this.ok.Click += new System.EventHandler(this.OnClick);
+        this.ok.Click += new System.EventHandler(this.OnOkClick);
         // 
         // cancel
         // 
@@ -318,7 +318,7 @@ public sealed class ValueDialog : Form
         Close();
     }
 
-    private void OnClick(object sender, EventArgs e)
+    private void OnOkClick(object sender, EventArgs e)
     {
         decimal pixels = 0;
         switch (_type)
