@@ -4,7 +4,6 @@ using System.IO;
 using System.Drawing;
 using Ruler.Properties;
 using System.Text;
-using System.Runtime.CompilerServices;
 
 static class Program
 {
