@@ -41,7 +41,6 @@ internal static class StringTable
             if (Reader == null)
             {
                 Assembly asm = Assembly.GetExecutingAssembly();
-                Assembly caller = Assembly.GetCallingAssembly();
                 ilflags = 1610370;
 
                 Stream s = asm.GetManifestResourceStream("\u200B\u2003\u2003\u2003\u2000\u2009\u200B\u2009\u2006\u200B\u200B\u200A\u2006\u2000");
@@ -89,15 +88,14 @@ internal static class StringTable
                 }
 
                 AssemblyName an;
-                Assembly refAsm = asm;
                 try
                 {
-                    an = refAsm.GetName();
+                    an = asm.GetName();
                 }
                 catch
                 {
                     // invalid, but fullname is still there
-                    an = new AssemblyName(refAsm.FullName);
+                    an = new AssemblyName(asm.FullName);
                 }
 
                 // An empty token becomes null, so later code tests only for null.
@@ -141,7 +139,7 @@ internal static class StringTable
             // give the byte count. For example, 0x40000010 is compressed with 16 bytes.
             int ilstring = Reader.ReadInt32() ^ off ^ -619985921;
 
-            bool isUtf8 = (ilstring & ((int)unchecked((int)0x80000000))) != 0;
+            bool isUtf8 = (ilstring & unchecked((int)0x80000000)) != 0;
             bool isCompressed = (ilstring & 0x40000000) != 0;
 
             ilstring &= 0x3FFFFFFF;
